@@ -57,7 +57,7 @@ public class playerraycast : MonoBehaviour {
 	void Update () 
 	{
 		// This object is a child of the deactivated parent, so Update stops after this frame and
-		// the ragdoll is spawned once.
+		// the ragdoll is spawned once. It returns here, as Camera.main went with the parent.
 		if(player_health<=0)
 		 {
 			transform.parent.gameObject.SetActive(false);
@@ -75,6 +75,7 @@ public class playerraycast : MonoBehaviour {
 			}
 			
 			Instantiate(playerragdool,transform.parent.position , transform.parent.rotation);
+			return;
 		}
 		
 		

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -65,6 +66,8 @@ namespace UnityEngine {
 					return t;
 			return null;
 		}
+
+		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
 
 		public static GameObject Find(string name) {
 			return Engine.objects.Find(o => o.name == name && o.activeInHierarchy);
@@ -168,15 +171,17 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Runs one frame of the given real seconds; true when it ended in a scene load.
+		/// Runs one frame of the given real seconds, with the host's button click after the scripts'
+		/// Update, as an event system's; true when it ended in a scene load.
 		/// </summary>
-		public static bool frame(float seconds) {
+		public static bool frame(float seconds, Action click) {
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			frames++;
 			Input.next();
 			each("Start", false);
 			each("Update", true);
+			click?.Invoke();
 			timers.RemoveAll(t => !objects.Contains(t.owner));
 			foreach(var t in timers.ToArray())
 				if(t.frame < frames && t.due <= Time.time && objects.Contains(t.owner)) {
