@@ -67,7 +67,8 @@ public static class Program {
 				.FirstOrDefault(b => b.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes) != null);
 			if(button == null)
 				return "unknown command: " + line;
-			return run(1, () => button.GetType().GetMethod(name).Invoke(button, null));
+			// The scripts' Update shows the click's effect on the next frame.
+			return run(2, () => button.GetType().GetMethod(name).Invoke(button, null));
 		}
 		return run(1);
 	}

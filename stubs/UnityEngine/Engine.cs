@@ -147,11 +147,14 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Opens a scene afresh, as the editor's play button does: nothing of the last one is kept.
+		/// Opens a scene afresh, as the editor's play button does: nothing of the last one is kept, and
+		/// time and sound run.
 		/// </summary>
 		public static void open(int index) {
 			objects.Clear();
 			timers.Clear();
+			Time.timeScale = 1;
+			AudioListener.pause = false;
 			load(index);
 		}
 
