@@ -87,7 +87,7 @@ public static class Program {
 	/// What the player sees: the active objects (an enemy with its health, an animation with its clip),
 	/// then the HUD texts, the slider, what the GUI drew, the cameras on, time scale and sound.
 	/// </summary>
-	public static string screen () {
+	static string screen () {
 		var shown = Engine.objects.Where(o => o.activeInHierarchy).ToList();
 		var seen = shown.Select(o => o.name
 			+ (o.GetComponent<dinoAI>() != null ? " (" + o.GetComponent<dinoAI>().enemyhealth + ")" : "")
