@@ -50,6 +50,7 @@ public class menucontroler : MonoBehaviour {
 			{
 				ismenu = true;
 				menubox.SetActive(true);
+				settingbox.SetActive(false);
 				PlayAudioClip(crash1, transform.position, 2f);
 			}
 			if(issetting == false)
@@ -199,6 +200,7 @@ public class menucontroler : MonoBehaviour {
 	}
 	public void settingbtn()
 	{
+		issetting = true;
 		menubox.SetActive(false);
 		exitbox.SetActive(false);
 		settingbox.SetActive(true);
@@ -207,6 +209,7 @@ public class menucontroler : MonoBehaviour {
 	}
 	public void settingbtnback()
 	{
+		issetting = false;
 		menubox.SetActive(true);
 		exitbox.SetActive(false);
 		settingbox.SetActive(false);

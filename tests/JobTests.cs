@@ -57,6 +57,8 @@ public class JobTests {
 		Assert.True(shown("menu box"));
 		say("settings", "esc");
 		Assert.True(shown("menu box") && !shown("exit box"));
+		say("settingbtn", "esc");
+		Assert.True(shown("menu box") && !shown("exit box") && !shown("settings box"));
 	}
 
 	[Fact]
