@@ -41,10 +41,10 @@ public class playerraycast : MonoBehaviour {
 	
 	void Start () {
 
-		GameObject[] robot = GameObject.FindGameObjectsWithTag("robot");
-		foreach(GameObject rob in robot)
+		GameObject[] robots = GameObject.FindGameObjectsWithTag("robot");
+		foreach(GameObject robot in robots)
 		{
-			rob.SetActive(true);
+			robot.SetActive(true);
 		}
 		instance=this;
 		this.transform.parent.gameObject.SetActive(true);
@@ -62,16 +62,16 @@ public class playerraycast : MonoBehaviour {
 		 {
 			transform.parent.gameObject.SetActive(false);
 
-			GameObject[] enemyScript = GameObject.FindGameObjectsWithTag("robot");
-			foreach (GameObject g1 in enemyScript)
+			GameObject[] robots = GameObject.FindGameObjectsWithTag("robot");
+			foreach (GameObject robot in robots)
 			{
-				g1.SetActive(false);
+				robot.SetActive(false);
 			}
 
-			GameObject[] soilder = GameObject.FindGameObjectsWithTag("soilder");
-			foreach (GameObject g2 in soilder)
+			GameObject[] soldiers = GameObject.FindGameObjectsWithTag("soilder");
+			foreach (GameObject soldier in soldiers)
 			{
-				g2.SetActive(false);
+				soldier.SetActive(false);
 			}
 			
 			Instantiate(playerragdool,transform.parent.position , transform.parent.rotation);
@@ -97,22 +97,22 @@ public class playerraycast : MonoBehaviour {
 				// blood needs at least 3 entries: 0 for "soilder", 1 for "robot", 2 for
 				// "Environment". Each hit subtracts the target's own enemydamage from its
 				// enemyhealth.
-				GameObject blood3 = Instantiate(blood[0],hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
-				Destroy(blood3,1f);
+				GameObject effect = Instantiate(blood[0],hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
+				Destroy(effect,1f);
 				hit.transform.gameObject.GetComponent<dinoAI>().enemyhealth-=hit.transform.gameObject.GetComponent<dinoAI>().enemydamage;
 				
 			}
 			if(hit.collider.gameObject.tag == "robot")
 			{
-				GameObject blood3 = Instantiate(blood[1],hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
-				Destroy(blood3,1f);
+				GameObject effect = Instantiate(blood[1],hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
+				Destroy(effect,1f);
 				hit.transform.gameObject.GetComponent<dinoAI>().enemyhealth-=hit.transform.gameObject.GetComponent<dinoAI>().enemydamage;
 				
 			}
 			if(hit.collider.gameObject.tag == "Environment")
 			{
-				GameObject blood3 = Instantiate(blood[2],hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
-				Destroy(blood3,1f);
+				GameObject effect = Instantiate(blood[2],hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
+				Destroy(effect,1f);
 				
 			}
 			}
