@@ -45,7 +45,6 @@ public class gamecontroler : MonoBehaviour {
 		civilian =GameObject.FindGameObjectsWithTag("civilian");
 		cameras = GameObject.FindGameObjectsWithTag("MainCamera");
 		instance = this;
-		Screen.sleepTimeout = SleepTimeout.NeverSleep; 
 
      	player.SetActive(true);
 		gameover.SetActive(false);
@@ -93,8 +92,7 @@ public class gamecontroler : MonoBehaviour {
 			StartCoroutine(weldone_mission());
 			sucad = false;
 			dodance =true;
-			Camera mis =  GameObject.Find("mission camera").GetComponent<Camera>();
-			mis.enabled = true;
+			GameObject.Find("mission camera").GetComponent<Camera>().enabled = true;
 			GameObject.Find("player2").SetActive(false);
 
 				foreach (var cam in cameras) 
@@ -102,9 +100,9 @@ public class gamecontroler : MonoBehaviour {
 					cam.GetComponent<Camera>().enabled =false;
 				}	
 				
-					foreach (var leenter in civilian) 
+					foreach (var person in civilian) 
 					{
-						leenter.GetComponent<Animation>().CrossFade("maleIdle");
+						person.GetComponent<Animation>().CrossFade("maleIdle");
 					}
 			// Adds 50 per clear, so a saved 100 becomes 150. A missing key reads as 0.
 			PlayerPrefs.SetInt("reward",PlayerPrefs.GetInt("reward")+50);
@@ -197,8 +195,7 @@ public class gamecontroler : MonoBehaviour {
 		{
 			// The scene name is the unlock key, so levelselection's "level1" to "level7" keys
 			// require scenes with exactly those names.
-			string levelname =Application.loadedLevelName;
-			PlayerPrefs.SetInt(levelname,1);
+			PlayerPrefs.SetInt(Application.loadedLevelName,1);
 			AudioListener.pause =true;
 			ispause = false;
 			isgameover = false;
