@@ -212,7 +212,6 @@ public class leveklselection : MonoBehaviour {
 		AdsManager.Instance.ShowUnityAddAndintersetiol();
 	}
 	
-	 // new audio clip code
 	     void PlayAudioClip(AudioClip clip, Vector3 position, float volume) 
     {
  
